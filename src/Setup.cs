@@ -44,6 +44,7 @@ namespace Eyecat
          }
          else
          {
+            m_nUseMap = 0;
             Chk_Map.Checked = false;
             Rad_MapType_Road.Enabled = false;
             Rad_MapType_Satellite.Enabled = false;

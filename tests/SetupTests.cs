@@ -122,6 +122,7 @@ namespace Eyecat
       [Theory]
       [InlineData(1, 0, true, 1)]   // another map type picked
       [InlineData(1, 0, false, 0)]  // map turned off
+      [InlineData(0, 3, false, 3)]  // opened with the map off, saved untouched
       public void Save_WritesRegistryAndMainWindow_ThenCloses(int useMap, int mapType, bool tick, int pickType)
       {
          using(Form1 form1 = MainWindow(useMap, mapType))
