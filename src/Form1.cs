@@ -22,6 +22,7 @@ namespace Eyecat
          {
             m_nUseMap  = (int)MapSetting.GetValue("UseMap", m_nUseMap);
             m_nMapType = (int)MapSetting.GetValue("MapType", m_nMapType);
+            MapSetting.Close();
          }
       }
 

@@ -85,6 +85,9 @@ namespace Eyecat
          // Both values are stored as registry DWORDs with the same codes the radio buttons use.
          MapSetting.SetValue("UseMap", m_nUseMap);
          MapSetting.SetValue("MapType", m_nMapType);
+         MapSetting.Close();
+         Eyecat.Close();
+         MicroSoft.Close();
 
          form1.m_nUseMap       = m_nUseMap;
          form1.m_nMapType      = m_nMapType;
