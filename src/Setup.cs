@@ -76,10 +76,10 @@ namespace Eyecat
       private void Btn_Save_Click(object sender, System.EventArgs e)
       {
          // Writing under HKEY_LOCAL_MACHINE needs write access to that hive, or this call throws.
-         RegistryKey MicroSoft  = Registry.LocalMachine.OpenSubKey("Software", true);
+         RegistryKey Software   = Registry.LocalMachine.OpenSubKey("Software", true);
          // CreateSubKey opens the key if it already exists, so saving again overwrites the same
          // values.
-         RegistryKey Eyecat     = MicroSoft.CreateSubKey("Eyecat");
+         RegistryKey Eyecat     = Software.CreateSubKey("Eyecat");
          RegistryKey MapSetting = Eyecat.CreateSubKey("MapSetting");
 
          // Both values are stored as registry DWORDs with the same codes the radio buttons use.
@@ -87,7 +87,7 @@ namespace Eyecat
          MapSetting.SetValue("MapType", m_nMapType);
          MapSetting.Close();
          Eyecat.Close();
-         MicroSoft.Close();
+         Software.Close();
 
          form1.m_nUseMap       = m_nUseMap;
          form1.m_nMapType      = m_nMapType;
